@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Compile-time leaderboard and package constants.
+/// </summary>
+public static class GPGSlds
+{
+
+    public const string Top_Riders = "YOUR_LEADERBOARD_ID";
+
+    public const string package_name = "com.example.railrush";
+
+}

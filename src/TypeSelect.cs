@@ -1,0 +1,68 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class TypeSelect : MonoBehaviour {
+	public Sprite[] trackimages;
+	public string[] tracknames;
+	public int[] timetobeat;
+		public GameObject trackdetial;
+
+	void Start () {
+				Button button = GetComponent<Button>();
+				button.onClick.AddListener(()=> runner());
+		}
+
+	public float GetTotalTime(){
+
+		float num = 0;
+
+		for (int i=0; i<timetobeat.Length; i++) {
+
+			num = num + timetobeat[i];
+		}
+
+		return num;
+	}
+
+	/// <summary>
+	/// Only raced tracks, where the stored time is above 0, count. Each saving is rounded to
+	/// hundredths first.
+	/// </summary>
+	public float GetTotalSavings()
+	{
+		float num = 0;
+		float savings = 0;
+		
+		for (int i = 0; i < timetobeat.Length; i++)
+		{
+			string savetrackstring = PlayerPrefs.GetString("currentuser") + tracknames[i];
+			float time = PlayerPrefs.GetFloat(savetrackstring);
+			savings = timetobeat[i] - time;
+
+			savings = Mathf.RoundToInt(savings * 100) / 100f;
+			Debug.Log(savings);
+			// A missing key reads as 0, so unraced tracks are skipped.
+			if (time > 0)
+			{
+				num = num + savings;
+
+				Debug.Log("savings : " + tracknames[i] + " : " + num);
+			}
+
+			
+			
+		}
+
+		return num;
+	}
+
+
+	/// <summary>
+	/// Hands this type's arrays to the shared TrackSelector.
+	/// </summary>
+	void runner() {
+
+                trackdetial.GetComponent<TrackSelector>().assigntracks(trackimages,tracknames,timetobeat);
+
+		}
+}
