@@ -33,6 +33,7 @@ public class DontDestroy : MonoBehaviour
 
 	private void autenticateUser()
 	{
+		Social.localUser.Authenticate((bool success) => Debug.Log("platform sign-in: " + success));
 	}
 
 	public static bool initialized = false;

@@ -48,7 +48,7 @@ public class GameSettings : MonoBehaviour {
 		InitializeSettings();
 
 		// Best time is stored per user and track, keyed by user name followed by track name.
-		TrackWithID = PlayerPrefs.GetString ("currentuser") + trackname;
+		TrackWithID = PlayerPrefs.GetString ("NAME") + trackname;
 		preTime=PlayerPrefs.GetFloat (TrackWithID);
 		Debug.Log ("pretime for "+TrackWithID+" : "+preTime);
 
@@ -309,7 +309,7 @@ public class GameSettings : MonoBehaviour {
 	}
 
 	public void appstorelogin() {
-
+		Social.localUser.Authenticate((bool success) => Debug.Log("platform sign-in: " + success));
 	}
 	public void audioOnnOff() {
 		// Only the values 0 and 1 are toggled; any other stored value leaves audio unchanged.

@@ -45,7 +45,7 @@ public class TrackSelector : MonoBehaviour
         tracktime.text = "Time To Rush : " + minutes.ToString("00") + ":" + seconds.ToString("00") + ":" + "00";
         
         // Best times are keyed by the stored user name plus the track name.
-        string savetrackstring = PlayerPrefs.GetString("currentuser") + TrackNames[i];
+        string savetrackstring = PlayerPrefs.GetString("NAME") + TrackNames[i];
         time = PlayerPrefs.GetFloat(savetrackstring);
         Debug.Log(savetrackstring + " time in lable:" + time);
         seconds = ((int)time%60);
@@ -60,7 +60,7 @@ public class TrackSelector : MonoBehaviour
 		
         if(time!=0)
         {
-            savetrackstring = PlayerPrefs.GetString("currentuser") + TrackNames[i];
+            savetrackstring = PlayerPrefs.GetString("NAME") + TrackNames[i];
             // Savings are the target minus the best. For example, 120 - 95.5 = 24.5 shows
             // 00:24:50.
             time = TrackTimes[i] - PlayerPrefs.GetFloat(savetrackstring);

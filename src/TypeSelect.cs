@@ -35,7 +35,7 @@ public class TypeSelect : MonoBehaviour {
 		
 		for (int i = 0; i < timetobeat.Length; i++)
 		{
-			string savetrackstring = PlayerPrefs.GetString("currentuser") + tracknames[i];
+			string savetrackstring = PlayerPrefs.GetString("NAME") + tracknames[i];
 			float time = PlayerPrefs.GetFloat(savetrackstring);
 			savings = timetobeat[i] - time;
 

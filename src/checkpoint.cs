@@ -108,7 +108,7 @@ public class checkpoint : MonoBehaviour
 
 	private void OnTutorial()
 	{
-		string key = PlayerPrefs.GetString("currentuser") + GameSettings.trackname;
+		string key = PlayerPrefs.GetString("NAME") + GameSettings.trackname;
 		// GetFloat returns 0 for a missing key, so the tutorial shows only when nothing is saved
 		// for this user and track.
 		if (PlayerPrefs.GetFloat(key) == 0f && PlayerPrefs.GetInt("TutorialOff") != 1)
