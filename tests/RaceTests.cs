@@ -90,6 +90,7 @@ public class RaceTests : GameTest
 		Assert.True(GameObject.Find("Canvas_lorneren/Countdown").GetComponent<Animation>().isPlaying);
 		Assert.False(bike.GetComponent<BikeControl>().modified.controllable);
 		Assert.Equal(10f, bike.GetComponent<Rigidbody>().drag);
+		Assert.True(Social.localUser.authenticated);
 
 		Run(3.3f);
 		Assert.False(GameSettings.started);
@@ -131,6 +132,7 @@ public class RaceTests : GameTest
 		Assert.InRange(best, 0.5f, 1f);
 		Assert.Equal(330f - best, PlayerPrefs.GetFloat("p1TimeBank"), 3);
 		Assert.Equal(1, PlayerPrefs.GetInt("p1level"));
+		Assert.Empty(Social.reportedScores);
 		Assert.Equal("Pine Trail", Text("UnlockTrackName").text);
 
 		Run(1.2f);
