@@ -32,7 +32,7 @@ public static class Program
 
 		Tap("Race");
 		Player.Step(0.1f);
-		Text[] loading = { Find("LoadingTrack"), Find("LoadingBike"), Find("Tip") };
+		Text[] loading = { Text("LoadingTrack"), Text("LoadingBike"), Text("Tip") };
 		Player.Step(0.1f);
 		Console.WriteLine("== loadingscreen ==");
 		Array.ForEach(loading, text => Console.WriteLine("  " + text.text));
@@ -65,7 +65,7 @@ public static class Program
 
 		Tap("Home");
 		Player.Step(0.1f);
-		Text[] home = { Find("LoadingTrack"), Find("Tip") };
+		Text[] home = { Text("LoadingTrack"), Text("Tip") };
 		Player.Step(0.1f);
 		Console.WriteLine("== loadingscreen ==");
 		Array.ForEach(home, text => Console.WriteLine("  " + text.text));
@@ -78,27 +78,24 @@ public static class Program
 	/// <summary>
 	/// Frames of a tenth of a second.
 	/// </summary>
-	static void Run(float seconds)
+	public static void Run(float seconds)
 	{
-		for (float t = 0f; t < seconds; t += 0.1f)
+		for (int i = 0; i < Math.Round(seconds * 10); i++)
 		{
 			Player.Step(0.1f);
 		}
 	}
 
-	static Text Find(string name) => GameObject.Find(name).GetComponent<Text>();
+	public static Text Text(string name) => GameObject.Find(name).GetComponent<Text>();
 
-	static void Tap(string button)
-	{
-		GameObject.Find(button).GetComponent<Button>().onClick.Invoke();
-	}
+	public static void Tap(string button) => GameObject.Find(button).GetComponent<Button>().onClick.Invoke();
 
 	static void Show(string screen, params string[] texts)
 	{
 		Console.WriteLine("== " + screen + " ==");
 		foreach (string name in texts)
 		{
-			Console.WriteLine("  " + Find(name).text);
+			Console.WriteLine("  " + Text(name).text);
 		}
 	}
 }

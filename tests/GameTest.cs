@@ -1,3 +1,4 @@
+global using static Program;
 using System;
 using System.Linq;
 using System.Reflection;
@@ -50,18 +51,6 @@ public abstract class GameTest
 		}
 		return component;
 	}
-
-	protected static void Run(float seconds)
-	{
-		for (int i = 0; i < Math.Round(seconds * 10); i++)
-		{
-			Player.Step(0.1f);
-		}
-	}
-
-	protected static Text Text(string name) => GameObject.Find(name).GetComponent<Text>();
-
-	protected static void Tap(string button) => GameObject.Find(button).GetComponent<Button>().onClick.Invoke();
 
 	/// <summary>
 	/// Loads a scene of the game and runs its first frame.
