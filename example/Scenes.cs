@@ -152,7 +152,6 @@ public static class Scenes
 	/// </summary>
 	static void Race()
 	{
-		Add<slowmotion>("SlowMotion").speed = 1f;
 		var camera = Add<Camera>("Main Camera");
 		camera.tag = "MainCamera";
 		new GameObject("BikePosition") { tag = "BikePosition" };

@@ -114,9 +114,9 @@ public class GameSettings : MonoBehaviour {
 				if ((Timer<=0)) {
 					started=false;
 					// NextCheckPoint is one past the last checkpoint only once every checkpoint of
-					// the lap has been passed, so a lap finished right at zero still counts as a
-					// win.
-					if (NextCheckPoint==checkpoints+1) 	//	win game	
+					// the lap has been passed, so a last lap finished right at zero still counts as
+					// a win.
+					if (NextCheckPoint==checkpoints+1 && currentlap==laps) 	//	win game	
 					{	
 						winplayer();						
 					} else {
@@ -137,7 +137,7 @@ public class GameSettings : MonoBehaviour {
 				}
 				// When a lap completes, either finish the race on the last lap or reset
 				// checkpoints for the next one.
-				if (NextCheckPoint == checkpoints+1) {
+				if (started && NextCheckPoint == checkpoints+1) {
 					if (currentlap==laps) {	//	win game	
 						LapText.text 
 							= "Lap : "+currentlap+" / "+laps;
@@ -352,7 +352,7 @@ public class GameSettings : MonoBehaviour {
 	}
 
 	public void gamestarted() {
-		started = false;
+		started = true;
 	}
 
 }

@@ -19,5 +19,6 @@ public class LoadLevel : MonoBehaviour {
 	}
 	public void Retry(){
 		Application.LoadLevel(Application.loadedLevel);
+		Time.timeScale = 1;
 	}
 }

@@ -102,6 +102,7 @@ public class TrackSelector : MonoBehaviour
             if (newc == 0)
             {
                 left.gameObject.SetActive(false);
+                rigt.gameObject.SetActive(true);
             }
             else {
                 rigt.gameObject.SetActive(true);

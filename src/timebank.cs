@@ -119,7 +119,7 @@ public class timebank : MonoBehaviour {
             }
         }
 
-
+        w.Dispose();
     }
 
 
@@ -185,7 +185,7 @@ public class timebank : MonoBehaviour {
 
     void LoginCallBack(IResult result)
     {
-        if (result.Error == null)
+        if (result.Error == null && AccessToken.CurrentAccessToken != null)
         {
             // Exchanges the platform access token for this game's server token.
             StartCoroutine(GetUserToken(AccessToken.CurrentAccessToken.TokenString));
@@ -239,7 +239,7 @@ public class timebank : MonoBehaviour {
             }
 
         }
-
+        w.Dispose();
     }
 
     void DisplayUserName(IResult result)

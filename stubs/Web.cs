@@ -22,7 +22,7 @@ namespace UnityEngine
 
 namespace UnityEngine.Networking
 {
-	public class UnityWebRequest
+	public class UnityWebRequest : IDisposable
 	{
 		/// <summary>
 		/// Where requests go; set by the host.
@@ -67,6 +67,13 @@ namespace UnityEngine.Networking
 		}
 
 		public Dictionary<string, string> GetResponseHeaders() => responseHeaders;
+
+		/// <summary>
+		/// Nothing native is held here, so there is nothing to release.
+		/// </summary>
+		public void Dispose()
+		{
+		}
 	}
 
 	public class DownloadHandler

@@ -179,6 +179,11 @@ public class MenuTests : GameTest
 		card.NextTrack(1);
 		Assert.Equal("Red Rock", card.trackName.text);
 		Assert.False(card.rigt.gameObject.activeSelf);
+
+		card.assigntracks(new Sprite[2], new[] { "Quarry Run", "Harbour Loop" }, new[] { 210, 220 });
+		card.NextTrack(1);
+		card.NextTrack(-1);
+		Assert.True(card.rigt.gameObject.activeSelf);
 	}
 
 	[Fact]

@@ -94,6 +94,8 @@ public class RaceTests : GameTest
 
 		Run(3.3f);
 		Assert.False(GameSettings.started);
+		GameObject.Find("GameSettings").GetComponent<GameSettings>().gamestarted();
+		Assert.True(GameSettings.started);
 		Run(0.3f);
 		Assert.True(GameSettings.started);
 		Assert.True(bike.GetComponent<BikeControl>().modified.controllable);
