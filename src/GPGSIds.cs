@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Compile-time leaderboard and package constants.
 /// </summary>
-public static class GPGSlds
+public static class GPGSIds
 {
 
     public const string Top_Riders = "YOUR_LEADERBOARD_ID";
