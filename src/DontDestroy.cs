@@ -5,8 +5,7 @@ public class DontDestroy : MonoBehaviour
 {
 	private void Start()
 	{
-		// -1 equals SleepTimeout.NeverSleep.
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		if (!DontDestroy.initialized)
 		{
 			// The first instance survives scene loads. Later copies are destroyed at frame end,

@@ -67,8 +67,8 @@ public class GameSettings : MonoBehaviour {
 		started = false;
 		appstorelogin ();
 
-		// -1 keeps the screen from dimming during a race.
-		Screen.sleepTimeout = -1;
+		// Keeps the screen from dimming during a race.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 		if (wrongway != null) {
 			wrongway.text = string.Empty;

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's settings, devices and components that the scripts touch:
-// PlayerPrefs (in memory), Screen, audio, Animation, Handheld, Input, Camera, Rigidbody,
+// PlayerPrefs (in memory), Screen and its sleep timeout, audio, Animation, Handheld, Input, Camera, Rigidbody,
 // colliders, Debug, and the Social platform user and leaderboards.
 using System;
 using System.Collections.Generic;
@@ -32,6 +32,11 @@ namespace UnityEngine
 	public static class Screen
 	{
 		public static int sleepTimeout;
+	}
+
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
 	}
 
 	public static class AudioListener

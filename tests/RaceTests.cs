@@ -73,7 +73,7 @@ public class RaceTests : GameTest
 		Player.Step(0.1f);
 		Assert.Same(first.gameObject, GameObject.Find("First"));
 		Assert.Null(GameObject.Find("Second"));
-		Assert.Equal(-1, Screen.sleepTimeout);
+		Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
 	}
 
 	[Fact]
