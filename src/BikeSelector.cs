@@ -35,7 +35,7 @@ public class BikeSelector : MonoBehaviour
 				this.activeBike += side;
 				this.source.Play();
 				// For example, activeBike 3 gives a target of (-60, 0, 0).
-				this.target = new Vector3((float)(-(float)this.activeBike * 20), 0f, 0f);
+				this.target = new Vector3(-this.activeBike * 20, 0f, 0f);
 				this.AssignProperties(this.bikes[this.activeBike].GetComponent<BikeProperties>());
 				this.Leftbtn.gameObject.SetActive(true);
 				if (this.activeBike == this.bikes.Length - 1)
@@ -51,7 +51,7 @@ public class BikeSelector : MonoBehaviour
 			this.move = true;
 			this.activeBike += side;
 			this.source.Play();
-			this.target = new Vector3((float)(-(float)this.activeBike * 20), 0f, 0f);
+			this.target = new Vector3(-this.activeBike * 20, 0f, 0f);
 			this.Righbtn.gameObject.SetActive(true);
 			this.AssignProperties(this.bikes[this.activeBike].GetComponent<BikeProperties>());
 			if (this.activeBike == 0)

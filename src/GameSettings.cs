@@ -105,11 +105,10 @@ public class GameSettings : MonoBehaviour {
 			if (started) {
 				endtext.text=NextCheckPoint-1+"/"+checkpoints;
 				Timer -= Time.deltaTime;
-				float currentTime2 = Timer;
-				int seconds = (int)currentTime2 % 60;
-				int minutes = (int)currentTime2 / 60;
+				int seconds = (int)Timer % 60;
+				int minutes = (int)Timer / 60;
 				// Hundredths come from the fractional part; 12.345 gives 34.
-				int miliseconds = (int)(currentTime2 * 100) % 100;
+				int miliseconds = (int)(Timer * 100) % 100;
 				TimerText.text = "Savings : " + minutes.ToString ("00") + ":" + seconds.ToString ("00") + ":" +  miliseconds.ToString ("00");
 				if ((Timer<=0)) {
 					started=false;
@@ -195,7 +194,7 @@ public class GameSettings : MonoBehaviour {
 		// Elapsed race time is the limit minus what remains, rounded to hundredths; 330 - 87.456
 		// gives 242.54.
 		float currentTime3 =totaltime- Timer;
-		currentTime3 = (float)Mathf.RoundToInt(currentTime3 * 100f) / 100f;
+		currentTime3 = Mathf.RoundToInt(currentTime3 * 100f) / 100f;
 		int seconds = (int)currentTime3 % 60;
 		int minutes = (int)currentTime3 / 60;
 		int miliseconds = (Timer==0)?0:Mathf.RoundToInt((currentTime3 - (int)currentTime3) * 100f);
@@ -230,7 +229,7 @@ public class GameSettings : MonoBehaviour {
 		LoadBike.Current_Bike.GetComponent<BikeControl>().BikeBrake (false);
 		if (Timer >= 0) {
 			float timebankfloat = Timer;
-			timebankfloat = (float)Mathf.RoundToInt(timebankfloat * 100f) / 100f;
+			timebankfloat = Mathf.RoundToInt(timebankfloat * 100f) / 100f;
 			int timebankseconds = (int)timebankfloat % 60;
 			int timebankminutes = (int)timebankfloat / 60;
 			int timebankmiliseconds = Mathf.RoundToInt((timebankfloat - (int)timebankfloat) * 100f);
@@ -343,12 +342,12 @@ public class GameSettings : MonoBehaviour {
 		}
 	}
 	public void checkVibration(Toggle toggle) {
-		toggle.isOn = ((PlayerPrefs.GetInt("vibration") == 1))?true:false;
+		toggle.isOn = PlayerPrefs.GetInt("vibration") == 1;
 	}
 
 	private void InitializeSettings() {
 		// Applies the saved mute setting before anything plays.
-		AudioListener.pause = ( PlayerPrefs.GetInt("audioOff") ==1)?true:false;
+		AudioListener.pause = PlayerPrefs.GetInt("audioOff") == 1;
 	}
 
 	public void gamestarted() {

@@ -4,8 +4,7 @@ public class GizmoObject : MonoBehaviour
 {
 	private void OnDrawGizmos()
 	{
-		Matrix4x4 matrix = Matrix4x4.TRS(base.transform.position, base.transform.rotation, Vector3.one * this.GSize);
-		Gizmos.matrix = matrix;
+		Gizmos.matrix = Matrix4x4.TRS(base.transform.position, base.transform.rotation, Vector3.one * this.GSize);
 		Gizmos.color = this.GColor;
 		Gizmos.DrawCube(Vector3.zero, Vector3.one);
 	}

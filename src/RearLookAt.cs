@@ -6,9 +6,8 @@ public class RearLookAt : MonoBehaviour
 	{
 		// Points away from target. These are local positions, so target should share this
 		// transform's parent.
-		Vector3 vector = base.transform.localPosition - this.target.localPosition;
-		Quaternion localRotation = Quaternion.LookRotation(vector + this.position);
-		base.transform.localRotation = localRotation;
+		Vector3 awayFromTarget = base.transform.localPosition - this.target.localPosition;
+		base.transform.localRotation = Quaternion.LookRotation(awayFromTarget + this.position);
 	}
 
 	public Transform target;

@@ -121,9 +121,7 @@ public class TrackSelector : MonoBehaviour
 
     public float GetTotalSavingsAllTracks()
     {
-        float num = type_gravel.GetTotalSavings() + type_tarmac.GetTotalSavings();
-
-        return num;
+        return type_gravel.GetTotalSavings() + type_tarmac.GetTotalSavings();
          
     }
 
