@@ -193,11 +193,11 @@ public class GameSettings : MonoBehaviour {
 		}
 		// Elapsed race time is the limit minus what remains, rounded to hundredths; 330 - 87.456
 		// gives 242.54.
-		float currentTime3 =totaltime- Timer;
-		currentTime3 = Mathf.RoundToInt(currentTime3 * 100f) / 100f;
-		int seconds = (int)currentTime3 % 60;
-		int minutes = (int)currentTime3 / 60;
-		int miliseconds = (Timer==0)?0:Mathf.RoundToInt((currentTime3 - (int)currentTime3) * 100f);
+		float raceTime =totaltime- Timer;
+		raceTime = Mathf.RoundToInt(raceTime * 100f) / 100f;
+		int seconds = (int)raceTime % 60;
+		int minutes = (int)raceTime / 60;
+		int miliseconds = (Timer==0)?0:Mathf.RoundToInt((raceTime - (int)raceTime) * 100f);
 		// Rounding the fraction can give 100 hundredths, e.g. 4.996 becomes 5.00, so it carries
 		// into the seconds.
 		if (miliseconds==100) {
@@ -212,10 +212,10 @@ public class GameSettings : MonoBehaviour {
 			previousSeconds++;
 			previousmilliseconds=0;
 		}
-		Debug.Log ("Pretime :"+preTime+ " Timer : "+Timer+ " Lefttime : "+currentTime3);
+		Debug.Log ("Pretime :"+preTime+ " Timer : "+Timer+ " Lefttime : "+raceTime);
 		// Shows the stored best only when one exists and it beats this run; otherwise this run is
 		// the best.
-		if ((preTime!=0f)&&(preTime < currentTime3)) {
+		if ((preTime!=0f)&&(preTime < raceTime)) {
 			previousTime.text="Best Rush    : "+ previousminutes.ToString ("00") + ":" + previousSeconds.ToString ("00") + ":" +  previousmilliseconds.ToString ("00");
 		} else {
 			previousTime.text="Best Rush    : "+ minutes.ToString ("00") + ":" + seconds.ToString ("00") + ":" +  miliseconds.ToString ("00");

@@ -14,14 +14,14 @@ public class TypeSelect : MonoBehaviour {
 
 	public float GetTotalTime(){
 
-		float num = 0;
+		float total = 0;
 
 		for (int i=0; i<timetobeat.Length; i++) {
 
-			num = num + timetobeat[i];
+			total = total + timetobeat[i];
 		}
 
-		return num;
+		return total;
 	}
 
 	/// <summary>
@@ -30,7 +30,7 @@ public class TypeSelect : MonoBehaviour {
 	/// </summary>
 	public float GetTotalSavings()
 	{
-		float num = 0;
+		float total = 0;
 		float savings = 0;
 		
 		for (int i = 0; i < timetobeat.Length; i++)
@@ -44,16 +44,16 @@ public class TypeSelect : MonoBehaviour {
 			// A missing key reads as 0, so unraced tracks are skipped.
 			if (time > 0)
 			{
-				num = num + savings;
+				total = total + savings;
 
-				Debug.Log("savings : " + tracknames[i] + " : " + num);
+				Debug.Log("savings : " + tracknames[i] + " : " + total);
 			}
 
 			
 			
 		}
 
-		return num;
+		return total;
 	}
 
 

@@ -19,10 +19,10 @@ public class checkpoint : MonoBehaviour
 		{
 			// Dot of unit forwards: 1 means the same heading and 0.5 means 60 degrees apart.
 			this.angle = Vector3.Dot(Vector3.Normalize(LoadBike.Current_Bike.gameObject.transform.forward), Vector3.Normalize(GameSettings.lastcheckpoint.gameObject.transform.forward));
-			float num = Vector3.Distance(LoadBike.Current_Bike.transform.position, GameSettings.lastcheckpoint.transform.position);
+			float distance = Vector3.Distance(LoadBike.Current_Bike.transform.position, GameSettings.lastcheckpoint.transform.position);
 			// The warning clears within 60 degrees and 100 units of the last checkpoint; exact
 			// alignment (1) does not count.
-			if (this.angle < 1f && this.angle > 0.5 && num < 100f)
+			if (this.angle < 1f && this.angle > 0.5 && distance < 100f)
 			{
 				GameSettings.wrongway1.text = string.Empty;
 				this.wrongway = false;
@@ -38,12 +38,10 @@ public class checkpoint : MonoBehaviour
 			// The trigger is disabled for 4 s so a bike lingering inside it is not counted twice.
 			base.gameObject.GetComponent<BoxCollider>().enabled = false;
 			base.StartCoroutine(this.enablecollider());
-			Vector3 normalized = Vector3.Normalize(base.transform.forward);
-			Vector3 normalized2 = Vector3.Normalize(LoadBike.Current_Bike.transform.forward);
-			float num = Vector3.Dot(normalized, normalized2);
+			float heading = Vector3.Dot(Vector3.Normalize(base.transform.forward), Vector3.Normalize(LoadBike.Current_Bike.transform.forward));
 			// A negative dot means more than 90 degrees off this checkpoint's forward. Re-entering
 			// the last checkpoint is exempt.
-			if (num < 0f && this.checkpointnum != GameSettings.lastcheckpoint.GetComponent<checkpoint>().checkpointnum)
+			if (heading < 0f && this.checkpointnum != GameSettings.lastcheckpoint.GetComponent<checkpoint>().checkpointnum)
 			{
 				base.StartCoroutine(this.blinktext("Resetting"));
 			}

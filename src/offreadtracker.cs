@@ -44,17 +44,17 @@ public class offreadtracker : MonoBehaviour
 			offreadtracker.offroad = false;
 			GameSettings.wrongway1.text = string.Empty;
 			this.timeInOffRoad = 0f;
-			int num = (int)LoadBike.Current_Bike.GetComponent<BikeControl>().speed;
+			int bikeSpeed = (int)LoadBike.Current_Bike.GetComponent<BikeControl>().speed;
 			if (other.tag == "Bunny")
 			{
 				// Speed is truncated to an int; the crash fires only when it is strictly above
 				// maxspeed.
-				if (!this.crashing && num > this.maxspeed)
+				if (!this.crashing && bikeSpeed > this.maxspeed)
 				{
 					BikeAnimation.crashnow = true;
 				}
 				offreadtracker.onbunny = true;
-				if (num > 70)
+				if (bikeSpeed > 70)
 				{
 					// Above 70, drag rises by 0.05 per call and stops once it reaches 1, so it can
 					// end just over 1.

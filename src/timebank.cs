@@ -196,10 +196,10 @@ public class timebank : MonoBehaviour {
     IEnumerator GetUserToken(string token)
     {
 
-		string postScoreURL = "https://game-server.example/api/v2/users/auth/facebook";
+		string userTokenURL = "https://game-server.example/api/v2/users/auth/facebook";
 
         WWWForm form = new WWWForm();
-        UnityWebRequest w = UnityWebRequest.Post(postScoreURL, form);
+        UnityWebRequest w = UnityWebRequest.Post(userTokenURL, form);
         w.SetRequestHeader("content-type", "application/json");
         w.SetRequestHeader("authorization", "Bearer " + token);
         yield return w.SendWebRequest(); //   returns when the request is complete.
