@@ -4,7 +4,7 @@ using UnityEngine.EventSystems;
 /// <summary>
 /// A hold button: pointer down starts the input and pointer up releases it.
 /// </summary>
-public class buttonpress : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IEventSystemHandler
+public class buttonpress : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 {
 	public void OnPointerDown(PointerEventData eventData)
 	{
